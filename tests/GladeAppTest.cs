@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Gtk;
+using Mono.Data.Sqlite;
+using NUnit.Framework;
+
+[TestFixture]
+public class GladeAppTest
+{
+	[Test]
+	public void ClickReplacesDatabaseWithNewTable()
+	{
+		File.WriteAllText(MyClass.DatabaseName, "old");
+		string labelText = null;
+		GLib.Timeout.Add(100, delegate {
+			foreach (Window window in Window.ListToplevels())
+				if (window.Name == "Windows1")
+					foreach (Widget widget in ((Container) window.Child).Children)
+						if (widget is Button)
+							((Button) widget).Click();
+						else if (widget is Label)
+							labelText = ((Label) widget).Text;
+			Application.Quit();
+			return false;
+		});
+		new GladeApp(new string[0]);
+
+		StringAssert.IsMatch(@"^VistaDB database created under Mono in \d+ msec$", labelText);
+		List<string> names = new List<string>();
+		using (SqliteConnection connection = new SqliteConnection("Data Source=" + MyClass.DatabaseName))
+		using (SqliteCommand command = connection.CreateCommand())
+		{
+			connection.Open();
+			command.CommandText = "SELECT name FROM sqlite_master WHERE type = 'table'";
+			names.Add((string) command.ExecuteScalar());
+			command.CommandText = "SELECT name FROM pragma_table_info(@table)";
+			command.Parameters.AddWithValue("@table", names[0]);
+			using (SqliteDataReader reader = command.ExecuteReader())
+				while (reader.Read())
+					names.Add(reader.GetString(0));
+		}
+		StringAssert.IsMatch(@"^table\d+$", names[0]);
+		CollectionAssert.AreEqual(new[] { "id", "First Name", "Last Name", "DOB", "options" }, names.GetRange(1, 5));
+	}
+
+	[Test]
+	public void ExistingFileIsReportedAsEngineError()
+	{
+		string path = Path.GetTempFileName();
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			new MyClass().DoWork(path);
+		}
+		finally
+		{
+			Console.SetOut(console);
+			File.Delete(path);
+		}
+		StringAssert.StartsWith("VistaDB Exception:\n", output.ToString());
+		StringAssert.Contains(path, output.ToString());
+	}
+}
