@@ -27,21 +27,29 @@ public class GladeAppTest
 		new GladeApp(new string[0]);
 
 		StringAssert.IsMatch(@"^VistaDB database created under Mono in \d+ msec$", labelText);
-		List<string> names = new List<string>();
+		List<string> tables = new List<string>();
+		List<string> columns = new List<string>();
 		using (SqliteConnection connection = new SqliteConnection("Data Source=" + MyClass.DatabaseName))
-		using (SqliteCommand command = connection.CreateCommand())
 		{
 			connection.Open();
-			command.CommandText = "SELECT name FROM sqlite_master WHERE type = 'table'";
-			names.Add((string) command.ExecuteScalar());
-			command.CommandText = "SELECT name FROM pragma_table_info(@table)";
-			command.Parameters.AddWithValue("@table", names[0]);
+			ReadNames(connection, "SELECT name FROM sqlite_master WHERE type = 'table'", null, tables);
+			Assert.AreEqual(1, tables.Count);
+			ReadNames(connection, "SELECT name FROM pragma_table_info(@table)", tables[0], columns);
+		}
+		StringAssert.IsMatch(@"^table\d+$", tables[0]);
+		CollectionAssert.AreEqual(new[] { "id", "First Name", "Last Name", "DOB", "options" }, columns);
+	}
+
+	static void ReadNames(SqliteConnection connection, string sql, string table, List<string> names)
+	{
+		using (SqliteCommand command = connection.CreateCommand())
+		{
+			command.CommandText = sql;
+			command.Parameters.AddWithValue("@table", table);
 			using (SqliteDataReader reader = command.ExecuteReader())
 				while (reader.Read())
 					names.Add(reader.GetString(0));
 		}
-		StringAssert.IsMatch(@"^table\d+$", names[0]);
-		CollectionAssert.AreEqual(new[] { "id", "First Name", "Last Name", "DOB", "options" }, names.GetRange(1, 5));
 	}
 
 	[Test]
