@@ -40,11 +40,13 @@ public class GladeApp
         // VistaDBAtMono.vdb3
         //
         DateTime t = DateTime.Now;
-        mc.DoWork(MyClass.DatabaseName);
+        bool created = mc.DoWork(MyClass.DatabaseName);
         // The elapsed time includes the whole DoWork call, with its final garbage collection.
         msec = (int)(DateTime.Now - t).TotalMilliseconds;
         // With the #format specifier, a time of zero prints as an empty string.
         infoText = string.Format("VistaDB database created under Mono in {0:#} msec", msec);
+        if (!created)
+            infoText = "VistaDB database not created";
 		Console.WriteLine(infoText);
         // The label is only set if Autoconnect found the widget in the glade file.
         if (label1 != null)

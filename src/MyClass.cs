@@ -69,7 +69,8 @@ class MyClass
 	/// once the GUI code is up and running.
 	/// </summary>
 	/// <param name="databaseName">Path of the database file to create.</param>
-	public void DoWork(string databaseName)
+	/// <returns>True if the database and its table were created.</returns>
+	public bool DoWork(string databaseName)
 	{
 		//wrap the things in try/catch constructs to catch exceptions
 
@@ -85,6 +86,7 @@ class MyClass
 			{ 
 				((IDisposable)db).Dispose(); 
 			}
+			return true;
 		}
 		catch (VistaDBException exVcl)
 		{
@@ -101,6 +103,7 @@ class MyClass
 			// Force the collection of released resources.
 			GC.Collect();
 		}
+		return false;
 	}
 	
 	/// <summary>

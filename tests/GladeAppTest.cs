@@ -12,19 +12,7 @@ public class GladeAppTest
 	public void ClickReplacesDatabaseWithNewTable()
 	{
 		File.WriteAllText(MyClass.DatabaseName, "old");
-		string labelText = null;
-		GLib.Timeout.Add(100, delegate {
-			foreach (Window window in Window.ListToplevels())
-				if (window.Name == "Windows1")
-					foreach (Widget widget in ((Container) window.Child).Children)
-						if (widget is Button)
-							((Button) widget).Click();
-						else if (widget is Label)
-							labelText = ((Label) widget).Text;
-			Application.Quit();
-			return false;
-		});
-		new GladeApp(new string[0]);
+		string labelText = Click();
 
 		StringAssert.IsMatch(@"^VistaDB database created under Mono in \d+ msec$", labelText);
 		List<string> tables = new List<string>();
@@ -38,6 +26,39 @@ public class GladeAppTest
 		}
 		StringAssert.IsMatch(@"^table\d+$", tables[0]);
 		CollectionAssert.AreEqual(new[] { "id", "First Name", "Last Name", "DOB", "options" }, columns);
+	}
+
+	static string Click()
+	{
+		string labelText = null;
+		GLib.Timeout.Add(100, delegate {
+			foreach (Window window in Window.ListToplevels())
+				if (window.Name == "Windows1")
+					foreach (Widget widget in ((Container) window.Child).Children)
+						if (widget is Button)
+							((Button) widget).Click();
+						else if (widget is Label)
+							labelText = ((Label) widget).Text;
+			Application.Quit();
+			return false;
+		});
+		new GladeApp(new string[0]);
+		return labelText;
+	}
+
+	[Test]
+	public void FailedCreationIsNotReportedAsCreated()
+	{
+		File.Delete(MyClass.DatabaseName);
+		Directory.CreateDirectory(MyClass.DatabaseName);
+		try
+		{
+			Assert.AreEqual("VistaDB database not created", Click());
+		}
+		finally
+		{
+			Directory.Delete(MyClass.DatabaseName);
+		}
 	}
 
 	static void ReadNames(SqliteConnection connection, string sql, string table, List<string> names)
