@@ -80,7 +80,7 @@ class MyClass
 			IVistaDBDatabase db = Dda.CreateDatabase( databaseName, true, null, 1, 1033, false );
 			try
 			{
-				IVistaDBTable tbl = CreateTable(db);
+				CreateTable(db);
 			}
 			finally 
 			{ 
